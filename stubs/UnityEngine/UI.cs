@@ -1,0 +1,25 @@
+// Stand-in for the Unity engine: the UI types that the SDK names.
+namespace UnityEngine.UI
+{
+	public class Image : MonoBehaviour
+	{
+		public bool IsActive()
+		{
+			return gameObject.active;
+		}
+	}
+}
+
+namespace UnityEngine.SceneManagement
+{
+	public static class SceneManager
+	{
+	}
+}
+
+namespace UnityEngine.EventSystems
+{
+	public class EventSystem
+	{
+	}
+}
