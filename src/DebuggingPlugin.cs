@@ -1,8 +1,71 @@
+using System;
 using System.Runtime.InteropServices;
 using UnityEngine;
 
 namespace Renrebex.Sdk
 {
+    abstract public class DebuggingPlugin : IDebuggingPlugin
+    {
+        /// <summary>
+        /// A plain class, so it is created with new instead of AddComponent.
+        /// </summary>
+        internal static IDebuggingPlugin GetImplementation()
+        {
+            switch (Application.platform)
+            {
+                case RuntimePlatform.Android:
+                    return new AndroidDebuggingPlugin();
+
+                case RuntimePlatform.IPhonePlayer:
+                    return new IosDebuggingPlugin();
+
+                case RuntimePlatform.OSXEditor:
+                case RuntimePlatform.WindowsEditor:
+                case RuntimePlatform.LinuxEditor:
+                    return new EditorDebuggingPlugin();
+
+                default:
+                    throw new NotImplementedException("Application.platform == " + Application.platform);
+            }
+        }
+
+        abstract public void SendLogs();
+
+        abstract public void ShowNativeDebugMenu();
+
+        /// <summary>
+        /// Crashes the game's own code: Unity logs the exception, and the exception handler sends it
+        /// to native code.
+        /// </summary>
+        public void CrashGame()
+        {
+            throw new Exception("CrashGame");
+        }
+
+        abstract public void CrashNative();
+    }
+
+    /// <summary>
+    /// Android implementation.
+    /// </summary>
+    public class AndroidDebuggingPlugin : DebuggingPlugin
+    {
+        public override void SendLogs()
+        {
+            AndroidPluginManager.Instance.ActivityCall("sendLogs");
+        }
+
+        public override void ShowNativeDebugMenu()
+        {
+            AndroidPluginManager.Instance.ActivityCall("showNativeDebugMenu");
+        }
+
+        public override void CrashNative()
+        {
+            AndroidPluginManager.Instance.ActivityCall("crashNative");
+        }
+    }
+
     /// <summary>
     /// Editor stub: every debug action is a no-op here.
     /// </summary>
