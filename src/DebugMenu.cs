@@ -211,12 +211,12 @@ namespace Renrebex.Sdk
 					VesselDebugSlider thisSlider = (VesselDebugSlider) feature;
 					float newValue = GUILayout.HorizontalSlider(thisSlider.value, thisSlider.min, thisSlider.max, GUILayout.Width(125));
 					// A 0.01 threshold keeps tiny float jitter from firing the callback every GUI
-					// pass, while the stored value still follows the slider.
+					// pass; the stored value moves only with the callback, so slow drags add up.
 					if(Math.Abs(newValue - thisSlider.value) > 0.01f)
 					{
 						thisSlider.FireChanged(newValue);
+						thisSlider.value = newValue;
 					}
-					thisSlider.value = newValue;
 					GUILayout.Label(thisSlider.value.ToString(), GUILayout.Width(55));
 					GUILayout.EndHorizontal ();
 				}

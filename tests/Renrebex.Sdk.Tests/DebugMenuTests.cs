@@ -39,13 +39,15 @@ namespace Renrebex.Sdk.Tests
 
 			Engine.Sliders["Speed"] = 0.505f;
 			Engine.RunFrame();
+			Engine.Sliders["Speed"] = 0.512f;
+			Engine.RunFrame();
 			Engine.Sliders["Speed"] = 0.8f;
 			Engine.RunFrame();
 			Engine.RunFrame("God mode");
 			Engine.RunFrame();
 			Engine.RunFrame("God mode");
 
-			Assert.Equal(new[] { 0.8f }, speeds);
+			Assert.Equal(new[] { 0.512f, 0.8f }, speeds);
 			Assert.Equal(new[] { true, false }, godModes);
 		}
 
