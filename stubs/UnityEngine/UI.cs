@@ -9,17 +9,3 @@ namespace UnityEngine.UI
 		}
 	}
 }
-
-namespace UnityEngine.SceneManagement
-{
-	public static class SceneManager
-	{
-	}
-}
-
-namespace UnityEngine.EventSystems
-{
-	public class EventSystem
-	{
-	}
-}
