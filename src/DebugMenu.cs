@@ -58,14 +58,6 @@ namespace Renrebex.Sdk
 			style.fontSize = Screen.height * 3 / 100;
 			style.fontStyle = FontStyle.Bold;
 
-			Canvas canvas = FindObjectOfType(typeof (Canvas)) as Canvas;
-			if (canvas != null)
-			{
-				var par = canvas.gameObject;
-
-				
-			}
-			
 			// Built-in buttons are appended after whatever was already registered, so earlier
 			// AddDebug calls appear above them in the menu.
 			if (!mHaveAddedBtns) 

@@ -8,19 +8,6 @@ namespace UnityEngine
 	public class Object
 	{
 		public string name { get; set; }
-
-		public static Object FindObjectOfType(Type type)
-		{
-			foreach (GameObject gameObject in Engine.objects)
-			{
-				Component found = gameObject.components.Find(type.IsInstanceOfType);
-				if (found != null)
-				{
-					return found;
-				}
-			}
-			return null;
-		}
 	}
 
 	public class Component : Object
@@ -31,10 +18,6 @@ namespace UnityEngine
 	public class MonoBehaviour : Component
 	{
 		internal bool started;
-	}
-
-	public class Canvas : Component
-	{
 	}
 
 	public sealed class GameObject : Object
