@@ -136,8 +136,8 @@ namespace Renrebex.Sdk
 		{
 			// Scales a 300x300 design space uniformly by the smaller axis ratio, so the menu fits
 			// on both axes. For 1920x1080: 6.4 and 3.6, factor 3.6.
-			float matrixWidth = ((float)Screen.width / DesignWidth);
-			float matrixHeight = ((float)Screen.height / DesignHeight);
+			float matrixWidth = Screen.width / DesignWidth;
+			float matrixHeight = Screen.height / DesignHeight;
 			float matrixFactor = matrixWidth;
 			if (matrixFactor > matrixHeight)
 			{
@@ -169,7 +169,7 @@ namespace Renrebex.Sdk
 				}
 
 				// Window id 0 is reused for the focus call, so both must stay in step.
-				GUI.ModalWindow(0, new Rect(screenX - 150, screenY - 150, 300, 300), DrawDebugWindow, "Vessel Debug Options");
+				GUI.ModalWindow(0, new Rect(screenX - DesignWidth / 2, screenY - DesignHeight / 2, DesignWidth, DesignHeight), DrawDebugWindow, "Vessel Debug Options");
 				GUI.FocusWindow(0);
 			}
 			else
