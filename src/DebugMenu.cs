@@ -39,14 +39,6 @@ namespace Renrebex.Sdk
 		private readonly float DesignHeight = 300;
 		private Image imgClickThruPreventor;
 
-		private static VesselDebugButton.DebugButtonCallback exceptionCallback;
-
-		private static VesselDebugButton.DebugButtonCallback sendLogsCallback;
-		
-		private static VesselDebugButton.DebugButtonCallback crashNativeCallback;
-		
-		private static VesselDebugButton.DebugButtonCallback crashUnityCallback;
-
 		// ============================
 
 		private void Start()

@@ -46,9 +46,6 @@ namespace Renrebex.Sdk
 	/// </summary>
 	public class O7ExceptionHandlerAndroid : O7ExceptionHandler
 	{
-		private readonly AndroidJavaClass ActivityClass;
-		private readonly AndroidJavaObject ActivityObject;
-
 		override public void HandleLog(string logString, string stackTrace, LogType type)
 		{
 			//Log Exceptions
