@@ -25,7 +25,7 @@ namespace Renrebex.Sdk
 		/// Shared by every DebugMenu instance; entries are only ever appended, so anything
 		/// registered stays for the life of the process.
 		/// </summary>
-		private static List<VesselDebugFeature> debugButtons = new List<VesselDebugFeature>();
+		private static List<VesselDebugFeature> debugFeatures = new List<VesselDebugFeature>();
 
 		/// <summary>
 		/// Static guard so the built-in buttons are registered once even if Start runs on several
@@ -185,7 +185,7 @@ namespace Renrebex.Sdk
 
 			scrollPosition = GUILayout.BeginScrollView(scrollPosition, GUILayout.Width(280), GUILayout.Height(270));
 			GUILayout.BeginVertical();
-			foreach(VesselDebugFeature feature in debugButtons)
+			foreach(VesselDebugFeature feature in debugFeatures)
 			{
 				if(feature is VesselDebugSlider)
 				{
@@ -206,14 +206,14 @@ namespace Renrebex.Sdk
 				else if(feature is VesselDebugCheckbox)
 				{
 			
-					VesselDebugCheckbox thisButton = (VesselDebugCheckbox) feature;
-					bool hasChanged = GUILayout.Toggle(thisButton.isChecked, thisButton.featureText);
+					VesselDebugCheckbox thisCheckbox = (VesselDebugCheckbox) feature;
+					bool isChecked = GUILayout.Toggle(thisCheckbox.isChecked, thisCheckbox.featureText);
 					// The callback fires only when the toggle actually flips, not on every redraw.
-					if(hasChanged != thisButton.isChecked)
+					if(isChecked != thisCheckbox.isChecked)
 					{
-						thisButton.FireChanged(hasChanged);
+						thisCheckbox.FireChanged(isChecked);
 					}
-					thisButton.isChecked = hasChanged;
+					thisCheckbox.isChecked = isChecked;
 				}
 				
 				else
@@ -244,7 +244,7 @@ namespace Renrebex.Sdk
 			VesselDebugButton thisButton = new VesselDebugButton();
 			thisButton.featureText = buttonText;
 			thisButton.clickCallback = callbackMethod;
-			debugButtons.Add(thisButton);
+			debugFeatures.Add(thisButton);
 		}
 
 		/**
@@ -260,7 +260,7 @@ namespace Renrebex.Sdk
 			thisSlider.max = max;
 			thisSlider.value = defaultValue;
 
-			debugButtons.Add(thisSlider);
+			debugFeatures.Add(thisSlider);
 		}
 
 		/**
@@ -271,12 +271,12 @@ namespace Renrebex.Sdk
 	     */
 		public static void AddDebugCheckbox(string buttonText, bool defaultChecked, VesselDebugCheckbox.DebugCheckboxCallback callbackMethod)
 		{
-			VesselDebugCheckbox thisButton = new VesselDebugCheckbox();
-			thisButton.featureText = buttonText;
-			thisButton.changeCallback = callbackMethod;
-			thisButton.isChecked = defaultChecked;
+			VesselDebugCheckbox thisCheckbox = new VesselDebugCheckbox();
+			thisCheckbox.featureText = buttonText;
+			thisCheckbox.changeCallback = callbackMethod;
+			thisCheckbox.isChecked = defaultChecked;
 
-			debugButtons.Add(thisButton);
+			debugFeatures.Add(thisCheckbox);
 		}
 	}
 
